@@ -1,0 +1,20 @@
+using ExamTry.Patterns;
+using System.Windows;
+
+namespace ExamTry.NewWindowsForAgent
+{
+    
+    public partial class AgentEdit : Window
+    {
+        public AgentEdit(ViewModel viewMode)
+        {
+            InitializeComponent();
+            DataContext = viewMode;
+            // Routed commands with no binding here report CanExecute false, so controls using them
+            // stay disabled.
+            CommandBindings.Add(viewMode.EditmageBinding);
+            CommandBindings.Add(viewMode.SaveEditBinding);
+            CommandBindings.Add(viewMode.RemoveEditBinding);
+        }
+    }
+}
