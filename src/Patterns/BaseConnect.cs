@@ -1,0 +1,7 @@
+namespace ExamTry.Patterns
+{
+    public class BaseConnect
+    {
+        public static AgentsEntities BaseModel = new AgentsEntities();
+    }
+}
