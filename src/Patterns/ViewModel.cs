@@ -14,7 +14,7 @@ namespace ExamTry.Patterns
         
         /// <summary>
         /// Loaded once when the type is first used; every sort and filter restarts from this
-        /// snapshot, so agents added or removed later through the context are not in it.
+        /// list, so the add command puts the agents it saves into it.
         /// </summary>
         public static List<Agent> agentsList = BaseConnect.BaseModel.Agent.ToList();
 
@@ -305,10 +305,12 @@ namespace ExamTry.Patterns
             addAgent.Email = addEmail;
             addAgent.Logo = addLogo;
             addAgent.Priority= addPriority;
-            // addAgentId is stored as AgentTypeID unchanged.
-            addAgent.AgentTypeID = addAgentId;
+            // addAgentId is the combo's zero-based index; as in GetTypeIndex, type IDs run from 1.
+            addAgent.AgentTypeID = addAgentId + 1;
             BaseConnect.BaseModel.Agent.Add(addAgent);
             BaseConnect.BaseModel.SaveChanges();
+            agentsList.Add(addAgent);
+            agentsCollection.Add(addAgent);
             System.Windows.MessageBox.Show("Пользователь добавлен");
         }
 
