@@ -14,7 +14,7 @@ namespace ExamTry.Patterns
         
         /// <summary>
         /// Loaded once when the type is first used; every sort and filter restarts from this
-        /// list, so the add command puts the agents it saves into it.
+        /// list, so the add and remove commands put the agents they save into it or take them out.
         /// </summary>
         public static List<Agent> agentsList = BaseConnect.BaseModel.Agent.ToList();
 
@@ -254,6 +254,8 @@ namespace ExamTry.Patterns
         {
             BaseConnect.BaseModel.Agent.Remove(GetAgent);
             BaseConnect.BaseModel.SaveChanges();
+            agentsList.Remove(GetAgent);
+            agentsCollection.Remove(GetAgent);
             System.Windows.MessageBox.Show("Успешно удалено");
         }
 
