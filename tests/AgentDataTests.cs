@@ -1,5 +1,4 @@
 using ExamTry.Patterns;
-using Microsoft.EntityFrameworkCore;
 using System.Linq;
 using Xunit;
 
