@@ -12,7 +12,7 @@ namespace ExamTry.NewWindowsForAgent
             DataContext = viewMode;
             // Routed commands with no binding here report CanExecute false, so controls using them
             // stay disabled.
-            CommandBindings.Add(viewMode.EditmageBinding);
+            CommandBindings.Add(viewMode.EditImageBinding);
             CommandBindings.Add(viewMode.SaveEditBinding);
             CommandBindings.Add(viewMode.RemoveEditBinding);
         }

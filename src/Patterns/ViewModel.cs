@@ -186,7 +186,7 @@ namespace ExamTry.Patterns
             }
         }
 
-        public CommandBinding EditmageBinding;
+        public CommandBinding EditImageBinding;
         public CommandBinding SaveEditBinding;
         public CommandBinding RemoveEditBinding;
         public CommandBinding AddImageBinding;
@@ -206,8 +206,8 @@ namespace ExamTry.Patterns
             AddAgentBinding = new CommandBinding(AddAgentCommand);
             AddAgentBinding.Executed += AddAgentBinding_Executed;
 
-            EditmageBinding = new CommandBinding(EditImageCommand);
-            EditmageBinding.Executed += EditmageBinding_Executed;
+            EditImageBinding = new CommandBinding(EditImageCommand);
+            EditImageBinding.Executed += EditImageBinding_Executed;
 
             SaveEditBinding = new CommandBinding(SaveEditCommand);
             SaveEditBinding.Executed += SaveEditBinding_Executed;
@@ -218,7 +218,7 @@ namespace ExamTry.Patterns
             
         }        
 
-        private void EditmageBinding_Executed(object sender, ExecutedRoutedEventArgs e)
+        private void EditImageBinding_Executed(object sender, ExecutedRoutedEventArgs e)
         {
             Microsoft.Win32.OpenFileDialog openFileDialog = new Microsoft.Win32.OpenFileDialog();
             if (openFileDialog.ShowDialog() == true)
