@@ -6,15 +6,15 @@ namespace ExamTry.NewWindowsForAgent
     
     public partial class AgentEdit : Window
     {
-        public AgentEdit(ViewModel viewMode)
+        public AgentEdit(ViewModel viewModel)
         {
             InitializeComponent();
-            DataContext = viewMode;
+            DataContext = viewModel;
             // Routed commands with no binding here report CanExecute false, so controls using them
             // stay disabled.
-            CommandBindings.Add(viewMode.EditImageBinding);
-            CommandBindings.Add(viewMode.SaveEditBinding);
-            CommandBindings.Add(viewMode.RemoveEditBinding);
+            CommandBindings.Add(viewModel.EditImageBinding);
+            CommandBindings.Add(viewModel.SaveEditBinding);
+            CommandBindings.Add(viewModel.RemoveEditBinding);
         }
     }
 }
