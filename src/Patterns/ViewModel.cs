@@ -97,12 +97,12 @@ namespace ExamTry.Patterns
             }
         }
 
-        private string textForSale;
+        private string textForSort;
         public string SetTextForSort
         {
             set
             {
-                textForSale = value;
+                textForSort = value;
                 TextSort();
                 PropertyChanged(this, new PropertyChangedEventArgs("GetAgents"));
             }
@@ -112,7 +112,7 @@ namespace ExamTry.Patterns
         {
             agentsCollection = new ObservableCollection<Agent>(agentsList);
             // Matching is case-sensitive; an empty text keeps every agent.
-            agentsCollection = new ObservableCollection<Agent>(agentsCollection.Where(x => x.Title.Contains(textForSale)).ToList());
+            agentsCollection = new ObservableCollection<Agent>(agentsCollection.Where(x => x.Title.Contains(textForSort)).ToList());
         }
         private int indexTypeAgent = -1;
         private void TextindexType()
