@@ -115,7 +115,7 @@ namespace ExamTry.Patterns
             agentsCollection = new ObservableCollection<Agent>(agentsCollection.Where(x => x.Title.Contains(textForSort)).ToList());
         }
         private int indexTypeAgent = -1;
-        private void TextindexType()
+        private void TypeSort()
         {
             agentsCollection = new ObservableCollection<Agent>(agentsList);
             agentsCollection = new ObservableCollection<Agent>(agentsCollection.Where(x => x.AgentTypeID == indexTypeAgent).ToList());
@@ -137,7 +137,7 @@ namespace ExamTry.Patterns
                 {
                     tmp.Add(item.Title);
                 }
-                // Must stay last, since TextindexType recognises it by an index equal to Count.
+                // Must stay last, since TypeSort recognises it by an index equal to Count.
                 tmp.Add("Все типы");
                 return tmp;
 
@@ -151,7 +151,7 @@ namespace ExamTry.Patterns
                 // Turns the zero-based combo index into an AgentTypeID, assuming type IDs run from
                 // 1 in list order; the first entry, index 0, filters by ID 1.
                 indexTypeAgent = value + 1;
-                TextindexType();
+                TypeSort();
                 PropertyChanged(this, new PropertyChangedEventArgs("GetAgents"));
             }
         }
