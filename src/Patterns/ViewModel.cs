@@ -260,7 +260,7 @@ namespace ExamTry.Patterns
         }
 
         public string addTitle { get; set; }
-        public int addAgentId { get; set; }
+        public int addAgentTypeIndex { get; set; }
         public string addAddres { get; set; }
         public string addINN { get; set; }
         public string addKPP { get; set; }
@@ -307,8 +307,8 @@ namespace ExamTry.Patterns
             addAgent.Email = addEmail;
             addAgent.Logo = addLogo;
             addAgent.Priority= addPriority;
-            // addAgentId is the combo's zero-based index; as in GetTypeIndex, type IDs run from 1.
-            addAgent.AgentTypeID = addAgentId + 1;
+            // addAgentTypeIndex is the combo's zero-based index; as in GetTypeIndex, type IDs run from 1.
+            addAgent.AgentTypeID = addAgentTypeIndex + 1;
             BaseConnect.BaseModel.Agent.Add(addAgent);
             BaseConnect.BaseModel.SaveChanges();
             agentsList.Add(addAgent);
