@@ -261,7 +261,7 @@ namespace ExamTry.Patterns
 
         public string addTitle { get; set; }
         public int addAgentTypeIndex { get; set; }
-        public string addAddres { get; set; }
+        public string addAddress { get; set; }
         public string addINN { get; set; }
         public string addKPP { get; set; }
         public string addDirectorName { get; set; }
@@ -298,7 +298,7 @@ namespace ExamTry.Patterns
         private void AddAgentBinding_Executed(object sender, ExecutedRoutedEventArgs e)
         {
             addAgent = new Agent();
-            addAgent.Address =  addAddres;
+            addAgent.Address =  addAddress;
             addAgent.Title = addTitle;
             addAgent.INN = addINN;
             addAgent.KPP = addKPP;
