@@ -247,7 +247,7 @@ namespace ExamTry.Patterns
             // GetAgent.
             BaseConnect.BaseModel.SaveChanges();
             System.Windows.MessageBox.Show("Успешно сохранено");
-            PropertyChanged(this, new PropertyChangedEventArgs("GetImage"));
+            PropertyChanged(this, new PropertyChangedEventArgs("GetImageForEdit"));
         }
 
         private void RemoveEditBinding_Executed(object sender, ExecutedRoutedEventArgs e)
