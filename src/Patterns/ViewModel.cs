@@ -132,8 +132,7 @@ namespace ExamTry.Patterns
             {
 
                 List<string> tmp = new List<string>();
-                List<AgentType> tmpList = BaseConnect.BaseModel.AgentType.ToList();
-                foreach (var item in tmpList)
+                foreach (var item in BaseConnect.BaseModel.AgentType.ToList())
                 {
                     tmp.Add(item.Title);
                 }
@@ -279,8 +278,7 @@ namespace ExamTry.Patterns
             get
             {
                 List<string> tmp = new List<string>();
-                List<AgentType> tmpList = BaseConnect.BaseModel.AgentType.ToList();
-                foreach (var item in tmpList)
+                foreach (var item in BaseConnect.BaseModel.AgentType.ToList())
                 {
                     tmp.Add(item.Title);
                 }
