@@ -305,7 +305,7 @@ namespace ExamTry.Patterns
             addAgent.Email = addEmail;
             addAgent.Logo = addLogo;
             addAgent.Priority= addPriority;
-            // addAgentTypeIndex is the combo's zero-based index; as in GetTypeIndex, type IDs run from 1.
+            // The combo's index is zero-based; as in GetTypeIndex, type IDs run from 1.
             addAgent.AgentTypeID = addAgentTypeIndex + 1;
             BaseConnect.BaseModel.Agent.Add(addAgent);
             BaseConnect.BaseModel.SaveChanges();
